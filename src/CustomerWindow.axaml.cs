@@ -23,10 +23,10 @@ public class CustomerWindow : Window
     /// </summary>
     public void SetComplete(List<Record> List)
     {
-        Find<TextBlock>("Complete1").Text = List.Count >= 1 ? List[0].number : "";
-        Find<TextBlock>("Complete2").Text = List.Count >= 2 ? List[1].number : "";
-        Find<TextBlock>("Complete3").Text = List.Count >= 3 ? List[2].number : "";
-        Find<TextBlock>("Complete4").Text = List.Count >= 4 ? List[3].number : "";
-        Find<TextBlock>("Complete5").Text = List.Count >= 5 ? List[4].number : "";
+        this.Find<TextBlock>("Complete1").Text = List.Count >= 1 ? List[0].number : "";
+        this.Find<TextBlock>("Complete2").Text = List.Count >= 2 ? List[1].number : "";
+        this.Find<TextBlock>("Complete3").Text = List.Count >= 3 ? List[2].number : "";
+        this.Find<TextBlock>("Complete4").Text = List.Count >= 4 ? List[3].number : "";
+        this.Find<TextBlock>("Complete5").Text = List.Count >= 5 ? List[4].number : "";
     }
 }

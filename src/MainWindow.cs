@@ -22,7 +22,7 @@ public class MainWindow : Window
         // every use checks for that.
         if (Screens.All.Count > 1)
         {
-            var secondaryscreen = Screens.All.Where(Screen => !Screen.Primary).FirstOrDefault();
+            var secondaryscreen = Screens.All.Where(Screen => !Screen.IsPrimary).FirstOrDefault();
             Customer = new CustomerWindow();
             Customer.Position = new PixelPoint(secondaryscreen.Bounds.X, secondaryscreen.Bounds.Y);
             Customer.Width = secondaryscreen.Bounds.Width;
@@ -44,12 +44,11 @@ public class MainWindow : Window
 
     private async void SelectPriceList(object sender, Avalonia.Interactivity.RoutedEventArgs e)
     {
-        var Dialog = new Avalonia.Controls.OpenFileDialog();
-        string[] Result = await Dialog.ShowAsync(this);
-        if (Result != null && Result.Length > 0 && Customer != null)
+        var Result = await StorageProvider.OpenFilePickerAsync(new Avalonia.Platform.Storage.FilePickerOpenOptions());
+        if (Result != null && Result.Count > 0 && Customer != null)
         {
             // Only the first chosen file is used.
-            Customer.FindControl<Image>("Pricelist").Source = new Avalonia.Media.Imaging.Bitmap(Result[0]);
+            Customer.FindControl<Image>("Pricelist").Source = new Avalonia.Media.Imaging.Bitmap(Result[0].Path.LocalPath);
         }
     }
 
@@ -72,7 +71,7 @@ public class MainWindow : Window
             var Record = new Record()
             {
                 number = TempNumber,
-                timestamp = new Moment.Moment().ToString("YYYY-mm-dd HH:mm:ss"),
+                timestamp = new Moment.Moment().ToString("YYYY-MM-DD HH:mm:ss"),
             };
             var NumbersList = this.Find<DataGrid>("Numbers");
             // Newest first, so row 0 is the latest call and Take(5) in UpdateCustomerScreen gives
@@ -80,7 +79,7 @@ public class MainWindow : Window
             NumbersLists.Insert(0, Record);
             // A new array is assigned because List<T> raises no change notifications, so the grid
             // only refreshes on reassignment.
-            NumbersList.Items = NumbersLists.ToArray();
+            NumbersList.ItemsSource = NumbersLists.ToArray();
             NumbersList.SelectedIndex = 0;
             UpdateCustomerScreen();
             PlaySound(TempNumber);
@@ -106,10 +105,10 @@ public class MainWindow : Window
         var NumbersList = this.Find<DataGrid>("Numbers");
         if (NumbersList.SelectedIndex >= 0)
         {
-            // SelectedIndex maps straight into NumbersLists because Items is always a same-order
+            // SelectedIndex maps straight into NumbersLists because ItemsSource is always a same-order
             // snapshot of it.
             NumbersLists.RemoveAt(NumbersList.SelectedIndex);
-            NumbersList.Items = NumbersLists.ToArray();
+            NumbersList.ItemsSource = NumbersLists.ToArray();
             if (NumbersLists.Count > 0)
             {
                 // The newest row is reselected so repeated corrections keep removing from the top.
