@@ -50,6 +50,19 @@ public class JobTests
     }
 
     [AvaloniaFact]
+    public void MainWindowOpensWithInputNumpadAndGrid()
+    {
+        Assert.Equal("Afroepsysteem", Window.Title);
+        Assert.NotNull(Window.Find<TextBox>("Input"));
+        Assert.Equal(new object[] { "Afhaalnummer", "Tijd" }, Numbers.Columns.Select(c => c.Header));
+        Assert.Equal(new[] { "0", "00", "1", "2", "3", "4", "5", "6", "7", "8", "9" },
+            Buttons.Select(b => b.Tag as string).OfType<string>().Order());
+        Assert.Equal(3, Buttons.Count(b => b.Content is MaterialIcon));
+        // The Card style's brush comes from the theme that App's ThemeLoader loads.
+        Assert.NotNull(Window.GetVisualDescendants().OfType<Border>().First(b => b.Classes.Contains("Card")).Background);
+    }
+
+    [AvaloniaFact]
     public void NumpadTypesBacksAndClears()
     {
         Type("4", "2");
