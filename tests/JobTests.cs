@@ -102,6 +102,8 @@ public class JobTests
         Assert.Equal(0, Numbers.SelectedIndex);
         Dispatcher.UIThread.RunJobs();
         var row = Numbers.GetVisualDescendants().OfType<DataGridRow>().Single(r => (r.DataContext as Record)?.number == "17");
+        // The stored timestamp keeps today's date, not the minutes in the month field.
+        Assert.StartsWith(System.DateTime.Now.ToString("yyyy-MM-dd "), ((Record)row.DataContext!).timestamp);
         Assert.Matches(new Regex(@"^\d\d:\d\d$"), ((TextBlock)Numbers.Columns[1].GetCellContent(row)!).Text);
     }
 
