@@ -186,10 +186,9 @@ public class MainWindow : Window
         }
     }
 
-    private void AddTextToInputRule(string p0)
+    private void AddTextToInputRule(string text)
     {
-        var Input = this.Find<TextBox>("Input");
-        Input.Text += p0;
+        this.Find<TextBox>("Input").Text += text;
     }
 
     private void UpdateCustomerScreen()
