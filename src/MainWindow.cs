@@ -12,7 +12,7 @@ namespace OrientalNumber;
 public class MainWindow : Window
 {
     private CustomerWindow Customer;
-    private List<Record> NumbersLists = new List<Record>();
+    private List<Record> NumbersList = new List<Record>();
 
     public MainWindow()
     {
@@ -73,14 +73,14 @@ public class MainWindow : Window
                 number = TempNumber,
                 timestamp = new Moment.Moment().ToString("YYYY-MM-DD HH:mm:ss"),
             };
-            var NumbersList = this.Find<DataGrid>("Numbers");
+            var NumbersGrid = this.Find<DataGrid>("Numbers");
             // Newest first, so row 0 is the latest call and Take(5) in UpdateCustomerScreen gives
             // the five most recent.
-            NumbersLists.Insert(0, Record);
+            NumbersList.Insert(0, Record);
             // A new array is assigned because List<T> raises no change notifications, so the grid
             // only refreshes on reassignment.
-            NumbersList.ItemsSource = NumbersLists.ToArray();
-            NumbersList.SelectedIndex = 0;
+            NumbersGrid.ItemsSource = NumbersList.ToArray();
+            NumbersGrid.SelectedIndex = 0;
             UpdateCustomerScreen();
             PlaySound(TempNumber);
         }
@@ -102,17 +102,17 @@ public class MainWindow : Window
 
     private void CorrectRule(object sender, Avalonia.Interactivity.RoutedEventArgs e)
     {
-        var NumbersList = this.Find<DataGrid>("Numbers");
-        if (NumbersList.SelectedIndex >= 0)
+        var NumbersGrid = this.Find<DataGrid>("Numbers");
+        if (NumbersGrid.SelectedIndex >= 0)
         {
-            // SelectedIndex maps straight into NumbersLists because ItemsSource is always a same-order
+            // SelectedIndex maps straight into NumbersList because ItemsSource is always a same-order
             // snapshot of it.
-            NumbersLists.RemoveAt(NumbersList.SelectedIndex);
-            NumbersList.ItemsSource = NumbersLists.ToArray();
-            if (NumbersLists.Count > 0)
+            NumbersList.RemoveAt(NumbersGrid.SelectedIndex);
+            NumbersGrid.ItemsSource = NumbersList.ToArray();
+            if (NumbersList.Count > 0)
             {
                 // The newest row is reselected so repeated corrections keep removing from the top.
-                NumbersList.SelectedIndex = 0;
+                NumbersGrid.SelectedIndex = 0;
             }
             UpdateCustomerScreen();
         }
@@ -195,7 +195,7 @@ public class MainWindow : Window
     {
         if(Customer != null)
         {
-            Customer.SetComplete(NumbersLists.Take(5).ToList());
+            Customer.SetComplete(NumbersList.Take(5).ToList());
         }
     }
 
