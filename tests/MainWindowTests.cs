@@ -13,11 +13,11 @@ using Xunit;
 
 namespace OrientalNumber.Tests;
 
-public class JobTests
+public class MainWindowTests
 {
     private readonly MainWindow Window = new();
 
-    public JobTests() => Window.Show();
+    public MainWindowTests() => Window.Show();
 
     private string? Input => Window.Find<TextBox>("Input")!.Text;
 
